@@ -116,10 +116,11 @@ namespace FillBlank.ViewModel
         iTextSharp.text.pdf.parser.ITextExtractionStrategy strategy = new iTextSharp.text.pdf.parser.SimpleTextExtractionStrategy();
         string text = iTextSharp.text.pdf.parser.PdfTextExtractor.GetTextFromPage(reader, i, strategy);
 
-        text = System.Text.Encoding.UTF8.GetString(Encoding.Convert(Encoding.Default, Encoding.UTF8, Encoding.Default.GetBytes(text)));
+        text = System.Text.Encoding.UTF8.GetString(Encoding.Convert(Encoding.UTF8, Encoding.UTF8, Encoding.UTF8.GetBytes(text)));
 
         output.Append(text);
       }
+      reader.Close();
 
       return output.ToString();
     }
@@ -144,6 +145,7 @@ namespace FillBlank.ViewModel
         strategy = new FilteredTextRenderListener(new LocationTextExtractionStrategy(), regFilter);
         output.AppendLine(PdfTextExtractor.GetTextFromPage(_reader, i, strategy));
       }
+      _reader.Close();
       return output.ToString();
     }
 

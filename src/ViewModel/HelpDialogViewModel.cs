@@ -17,6 +17,7 @@ namespace FillBlank.ViewModel
 
         private bool? dialogResult;
         private IDocumentPaginatorSource _xpsDoc;
+        private XpsDocument doc;
 
         /// <summary>
         /// The help document is loaded eagerly, so a missing or unreadable file makes construction
@@ -28,7 +29,7 @@ namespace FillBlank.ViewModel
             OkCommand = new RelayCommand(Ok, false);
             // The relative path resolves against the process's current directory, not necessarily
             // the executable's folder.
-            XpsDocument doc = new XpsDocument("Help.xps", FileAccess.Read);
+            doc = new XpsDocument("Help.xps", FileAccess.Read);
             XpsDoc = doc.GetFixedDocumentSequence();
         }
         public IDocumentPaginatorSource XpsDoc
@@ -55,6 +56,15 @@ namespace FillBlank.ViewModel
         private void Ok()
         {
             this.DialogResult = true;
+        }
+
+        /// <summary>
+        /// Closes Help.xps once the dialog is closed.
+        /// </summary>
+        public override void Cleanup()
+        {
+            doc.Close();
+            base.Cleanup();
         }
     }
 }

@@ -255,6 +255,7 @@ namespace FillBlank.ViewModel
     {
       var viewModel = new HelpDialogViewModel();
       bool? result = showDialog(viewModel);
+      viewModel.Cleanup();
       if (result == true)
       {
       }
