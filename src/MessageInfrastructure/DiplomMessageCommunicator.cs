@@ -20,7 +20,7 @@ namespace FillBlank.MessageInfrastructure
     /// </summary>
     public class DialogMessageCommunicator
     {
-        public IDataService Srp
+        public IDataService ServiceProxy
         {
             get;
             set;

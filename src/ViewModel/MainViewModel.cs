@@ -98,7 +98,7 @@ namespace FillBlank.ViewModel
     private void SendService()
     {
       if (_serviceProxy != null)
-        Messenger.Default.Send(new MessageInfrastructure.DialogMessageCommunicator() { Srp = _serviceProxy });
+        Messenger.Default.Send(new MessageInfrastructure.DialogMessageCommunicator() { ServiceProxy = _serviceProxy });
     }
 
     private bool CanSaveDiplom(Diplom arg)
