@@ -119,39 +119,23 @@ namespace FillBlank.ViewModel
     /// </summary>
     void NewDiplom()
     {
-      var d0 = Dipl.D0;
-      var d2 = Dipl.D2;
-      var d3 = Dipl.D3;
-      var d4 = Dipl.D4;
-      var d5 = Dipl.D5;
-      var d6 = Dipl.D6;
-      var d7 = Dipl.D7;
-      var d8 = Dipl.D8;
-      var d9 = Dipl.D9;
-      var d10 = Dipl.D10;
-      var d11 = Dipl.D11;
-      var d12 = Dipl.D12;
-      var d13 = Dipl.D13;
-      var d14 = Dipl.D14;
-      var d15 = Dipl.D15;
-      var d16 = Dipl.D16;
       var newDipl = new Diplom();
-      newDipl.D0 = d0;
-      newDipl.D2 = d2;
-      newDipl.D3 = d3;
-      newDipl.D4 = d4;
-      newDipl.D5 = d5;
-      newDipl.D6 = d6;
-      newDipl.D7 = d7;
-      newDipl.D8 = d8;
-      newDipl.D9 = d9;
-      newDipl.D10 = d10;
-      newDipl.D11 = d11;
-      newDipl.D12 = d12;
-      newDipl.D13 = d13;
-      newDipl.D14 = d14;
-      newDipl.D15 = d15;
-      newDipl.D16 = d16;
+      newDipl.D0 = Dipl.D0;
+      newDipl.D2 = Dipl.D2;
+      newDipl.D3 = Dipl.D3;
+      newDipl.D4 = Dipl.D4;
+      newDipl.D5 = Dipl.D5;
+      newDipl.D6 = Dipl.D6;
+      newDipl.D7 = Dipl.D7;
+      newDipl.D8 = Dipl.D8;
+      newDipl.D9 = Dipl.D9;
+      newDipl.D10 = Dipl.D10;
+      newDipl.D11 = Dipl.D11;
+      newDipl.D12 = Dipl.D12;
+      newDipl.D13 = Dipl.D13;
+      newDipl.D14 = Dipl.D14;
+      newDipl.D15 = Dipl.D15;
+      newDipl.D16 = Dipl.D16;
       Dipl = newDipl;
      }
 
