@@ -116,8 +116,6 @@ namespace FillBlank.ViewModel
         iTextSharp.text.pdf.parser.ITextExtractionStrategy strategy = new iTextSharp.text.pdf.parser.SimpleTextExtractionStrategy();
         string text = iTextSharp.text.pdf.parser.PdfTextExtractor.GetTextFromPage(reader, i, strategy);
 
-        text = System.Text.Encoding.UTF8.GetString(Encoding.Convert(Encoding.UTF8, Encoding.UTF8, Encoding.UTF8.GetBytes(text)));
-
         output.Append(text);
       }
       reader.Close();
@@ -278,7 +276,7 @@ namespace FillBlank.ViewModel
       catch
       {
         // Used when the font file cannot be loaded from the Windows Fonts folder.
-        fnt = FontFactory.GetFont(FontFactory.HELVETICA, 8, Font.NORMAL); ;
+        fnt = FontFactory.GetFont(FontFactory.HELVETICA, 8, Font.NORMAL);
       }
 
       return fnt;
@@ -346,7 +344,7 @@ namespace FillBlank.ViewModel
       string day, month, year;
       // Day padded to two digits: 5 gives "05".
       if (dip.D0.Day <= 9) { day = "0" + dip.D0.Day.ToString(); } else { day = dip.D0.Day.ToString(); }
-      month = months[dip.D0.Month - 1].ToString();
+      month = months[dip.D0.Month - 1];
       // Substring(2, 2) keeps the last two digits of a four-digit year; D2 below keeps all four.
       year = dip.D0.Year.ToString().Substring(2, 2);
       Fields.SetField("L6", day);
@@ -373,7 +371,7 @@ namespace FillBlank.ViewModel
       Fields.SetField("R9_1", LineFio);
 
       if (dip.D2.Day <= 9) { day = "0" + dip.D2.Day.ToString(); } else { day = dip.D2.Day.ToString(); }
-      month = months[dip.D2.Month - 1].ToString();
+      month = months[dip.D2.Month - 1];
       year = dip.D2.Year.ToString();
       Fields.SetField("L10", day);
       Fields.SetField("L11", month);
